@@ -1,0 +1,74 @@
+using Microsoft.Win32;
+
+namespace RandomRat {			
+	/// <summary>
+	/// Per-user application preferences stored in the registry.
+	/// </summary>
+	public class ApplicationSettings {
+		/// <summary>
+		/// Opened under HKEY_CURRENT_USER, so each Windows user has separate preferences.
+		/// </summary>
+		public const string baseKey = @"Software\zalrezo\RandomRat";
+		public static StartupCriteriaType StartupCriteria {
+			get {
+				RegistryKey key = getKet(false);
+				// The value name "StartupCritiera" must stay spelled this way, or values already
+				// stored will no longer be read.
+				object val = key.GetValue("StartupCritiera");
+				if (val != null) {
+					return (StartupCriteriaType) val;
+				}
+				else {
+					return StartupCriteriaType.Blank;
+				}
+			}
+			set {
+				RegistryKey key = getKet(true);
+				key.SetValue("StartupCritiera", (int) value);
+			}
+		}
+		public static string SpecifiedCriteria {
+			get {
+				RegistryKey key = getKet(false);
+				object val = key.GetValue("SpecifiedCriteria");
+				if (val != null) {
+					return (string) val;
+				}
+				else {
+					return "";
+				}
+			}
+			set {
+				RegistryKey key = getKet(true);
+				key.SetValue("SpecifiedCriteria", value);
+			}
+		}
+		public static bool ShowQuickStart {
+			get {
+				RegistryKey key = getKet(false);
+				object val = key.GetValue("ShowQuickStart");
+				if (val == null) {
+					return true;
+				}
+				// Stored as 1 or 0 because the registry has no boolean type. A missing value means
+				// true.
+				return (((int) val) == 1);
+			}
+			set {
+				RegistryKey key = getKet(true);
+				key.SetValue("ShowQuickStart", value? 1 : 0);
+			}
+		}
+		/// <summary>
+		/// Creates the key when it is absent, so the getters never receive a null key.
+		/// </summary>
+		private static RegistryKey getKet(bool writable) {
+			RegistryKey key;
+			key = Registry.CurrentUser.OpenSubKey(baseKey, writable);
+			if (key == null) {
+				key = Registry.CurrentUser.CreateSubKey(baseKey);
+			}
+			return key;
+		}
+	}
+}
