@@ -176,7 +176,7 @@ namespace RandomRat {
 				sb.Append("Number in set:\t");
 				sb.Append(formSate.Slots);
 				if (formSate.checkedForceEqualTypes) {
-					if (summaryType == SummaryType.Terse)
+					if (summaryType == SummaryType.AbbreviatedNames)
 						sb.Append("  (equal types)");
 					else if (summaryType == SummaryType.FullNames)
 						sb.Append("  (force equal types)");
@@ -198,7 +198,7 @@ namespace RandomRat {
 			if (formSate.checkedSuccessionTol && formSate.SuccessionTol != "")
 			{
 				sb.Append("\n");
-				if (summaryType == SummaryType.Terse)
+				if (summaryType == SummaryType.AbbreviatedNames)
 					sb.Append("Succession tol:\t");
 				else if (summaryType == SummaryType.FullNames)
 					sb.Append("Succession tolerance:\t");
@@ -213,7 +213,7 @@ namespace RandomRat {
 			if (formSate.checkedEveryOtherTol && formSate.EveryOtherTol != "")
 			{
 				sb.Append("\n");
-				if (summaryType == SummaryType.Terse)
+				if (summaryType == SummaryType.AbbreviatedNames)
 					sb.Append("Every-other tol:\t");
 				else if (summaryType == SummaryType.FullNames)
 					sb.Append("Every-other tolerance:\t");
@@ -223,7 +223,7 @@ namespace RandomRat {
 
 			// Advanced Pattern Rules:
 			if (formSate.checkedPatternRules && formSate.advancedPatternRules.Count > 0){
-				if (summaryType == SummaryType.Terse)
+				if (summaryType == SummaryType.AbbreviatedNames)
 					sb.Append("\nAdv pattern tol:\t");
 				else if (summaryType == SummaryType.FullNames)
 					sb.Append("\nAdvanced pattern tolerance:\t");
@@ -237,7 +237,7 @@ namespace RandomRat {
 					);
 				
 				for (int j = 1; j < formSate.advancedPatternRules.Count; j++) {
-					if (summaryType == SummaryType.Terse)
+					if (summaryType == SummaryType.AbbreviatedNames)
 						sb.Append("\n\t\t" + 
 							((int[])formSate.advancedPatternRules[j])[0].ToString() +
 							", " +

@@ -130,7 +130,7 @@ namespace RandomRat
 
 				//form1 may need to rename the current crit because it will not be rename by the DataManager
 				//if the crit hasn't been saved
-				if(this.form1.CurCriteriaHasBeenSaved == false || this.form1.CurCriteriaID.CompareTo(this._selectedCriteriaID) != 0)
+				if(this.form1 == null || this.form1.CurCriteriaHasBeenSaved == false || this.form1.CurCriteriaID.CompareTo(this._selectedCriteriaID) != 0)
 				{
 					this.dataManager.RenameCriteria(this.SelectedCritieriaID, n.CriteriaID);
 				}
@@ -151,7 +151,7 @@ namespace RandomRat
 			{
 				//must be a different crit thats selected or the one
 				//selected hasn't been saved yet
-				if(this.form1.CurCriteriaHasBeenSaved == false || this.form1.CurCriteriaID.CompareTo(this._selectedCriteriaID) != 0)
+				if(this.form1 == null || this.form1.CurCriteriaHasBeenSaved == false || this.form1.CurCriteriaID.CompareTo(this._selectedCriteriaID) != 0)
 				{
 					string mesg = string.Format("Are you sure you want to delete '{0}'?", this.SelectedCritieriaID);
 					if(MessageBox.Show(this.Parent, mesg, "", MessageBoxButtons.YesNo) == DialogResult.Yes)

@@ -248,7 +248,7 @@ namespace RandomRat {
 		public static bool SaveSetsToFile(ArrayList rndSets, CriteriaFormState formState, SetsFileType setsFileType) {
 
 			SaveFileDialog saveFile1 = new SaveFileDialog();
-			if (setsFileType == SetsFileType.Single)
+			if (setsFileType == SetsFileType.Sample)
 				saveFile1.Filter = "RandomRat sample files (*.samp)|*.samp";
 			else if (setsFileType == SetsFileType.Multiple)
 				saveFile1.Filter = "RandomRat sets files (*.sets)|*.sets";

@@ -700,7 +700,7 @@ namespace RandomRat
 			{
 				this.showNewCriteriaWizardDialog() ;
 			}
-			else if (result == QuickStartAction.Cancel)
+			else if (result == QuickStartAction.ExitRandomRat)
 			{
 				Close() ;
 				return ;
