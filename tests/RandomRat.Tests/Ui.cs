@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -17,6 +18,9 @@ namespace RandomRat.Tests
 	public static class Ui
 	{
 		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+		// How many Answering calls are running; only the innermost one answers.
+		static int depth;
 
 		/// <summary>
 		/// Starts the main window with the blank criteria and no Quick Start, in a new working
@@ -168,13 +172,17 @@ namespace RandomRat.Tests
 		/// </summary>
 		public static void Answering(Action action, params Action<Form>[] answers)
 		{
-			ArrayList seen = new ArrayList();
+			ArrayList seen = new ArrayList(Application.OpenForms);
 			ArrayList unexpected = new ArrayList();
+			ArrayList failures = new ArrayList();
 			int next = 0;
+			int level = ++Ui.depth;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
+				if (level != Ui.depth)
+					return;
 				foreach (Form form in new ArrayList(Application.OpenForms))
 				{
 					if (form.Modal && form.Visible && !seen.Contains(form))
@@ -183,8 +191,20 @@ namespace RandomRat.Tests
 						if (next < answers.Length)
 						{
 							// Answered after the tick, so that the timer goes on while an answer
-							// waits on a dialog of its own.
-							form.BeginInvoke(answers[next++], form);
+							// waits on a dialog of its own. A failed answer cancels its dialog.
+							Action<Form> answer = answers[next++];
+							form.BeginInvoke(new Action<Form>(delegate(Form dialog)
+							{
+								try
+								{
+									answer(dialog);
+								}
+								catch (Exception e)
+								{
+									failures.Add(e);
+									dialog.DialogResult = DialogResult.Cancel;
+								}
+							}), form);
 						}
 						else
 						{
@@ -205,7 +225,10 @@ namespace RandomRat.Tests
 			{
 				timer.Stop();
 				timer.Dispose();
+				Ui.depth--;
 			}
+			if (failures.Count > 0)
+				ExceptionDispatchInfo.Capture((Exception)failures[0]).Throw();
 			Assert.Empty(unexpected);
 			while (next < answers.Length && answers[next].Target is OptionalAnswer)
 				next++;
