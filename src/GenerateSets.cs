@@ -190,7 +190,7 @@ namespace RandomRat
 			// 
 			// progressBar1
 			// 
-			this.progressBar1.Location = new System.Drawing.Point(6, 46);
+			this.progressBar1.Location = new System.Drawing.Point(6, 44);
 			this.progressBar1.Name = "progressBar1";
 			this.progressBar1.Size = new System.Drawing.Size(296, 23);
 			this.progressBar1.TabIndex = 3;
@@ -204,7 +204,7 @@ namespace RandomRat
 			this.AcceptButton = this.butOK;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.CancelButton = this.butCancel;
-			this.ClientSize = new System.Drawing.Size(308, 76);
+			this.ClientSize = new System.Drawing.Size(308, 82);
 			this.ControlBox = false;
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 																		  this.progressBar1,

@@ -108,7 +108,7 @@ namespace RandomRat
 			this.Name = "PatternSettings";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "Advanced Pattern Tolerance";
+			this.Text = "Pattern Rules";
 			this.ResumeLayout(false);
 
 		}

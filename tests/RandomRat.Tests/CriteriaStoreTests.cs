@@ -115,6 +115,19 @@ namespace RandomRat.Tests
 			Assert.Equal("12", Criteria.Box(form1, "txtSlots").Text);
 			Assert.Equal("1", Ui.Get<Label>(Criteria.Options(form1), "label2").Text);
 			Assert.Equal(2, Ui.Get<TypeControl>(form1, "typeControl1").TypeCount);
+
+			string refused = null;
+			menu(form1, "menFile_Criteria_Load",
+				delegate(Form selector)
+				{
+					CriteriaSummaryControl list = Ui.Get<CriteriaSummaryControl>(selector, "criteriaSummaryControl1");
+					list.listBox1.SelectedIndex = 1;
+					Ui.Get<MenuItem>(list, "miDelete").PerformClick();
+					Ui.Click(selector, "Cancel");
+				},
+				delegate(Form box) { refused = Ui.Message(box); box.DialogResult = DialogResult.OK; });
+			Assert.Equal("This criteria is currently open.\nIt cannot be deleted.", refused);
+			Assert.True(store(form1).CriteriaExists("Weekly"));
 			Ui.Exit(form1);
 		}
 

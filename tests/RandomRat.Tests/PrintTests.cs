@@ -12,6 +12,22 @@ namespace RandomRat.Tests
 	/// </summary>
 	public class PrintTests
 	{
+		/// <summary>
+		/// The number of pages that the last print preview showed.
+		/// </summary>
+		public static int Pages;
+
+		/// <summary>
+		/// Answers a print preview: counts its pages and closes it.
+		/// </summary>
+		public static void Previewed(Form preview)
+		{
+			PrintPreviewControl control = ((PrintPreviewDialog)preview).PrintPreviewControl;
+			Ui.WaitFor(delegate { return Ui.Get(control, "page_infos") != null; });
+			PrintTests.Pages = Ui.Get<Array>(control, "page_infos").Length;
+			preview.Close();
+		}
+
 		[Fact]
 		public void PreviewShowsTheCurrentSampleAndSaysWhenTheCriteriaDiffers()
 		{
@@ -21,7 +37,6 @@ namespace RandomRat.Tests
 			Ui.WaitFor(delegate { return Criteria.Sample(form1).Length == 30; });
 			Criteria.Box(form1, "txtSlots").Text = "31";
 			string differs = null;
-			int pages = 0;
 			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menFiel_PrintPreview").PerformClick(); },
 				delegate(Form printSets)
 				{
@@ -32,15 +47,9 @@ namespace RandomRat.Tests
 					Ui.Get<RadioButton>(printSets, "radioButton1").Checked = true;
 					Ui.Click(printSets, "OK");
 				},
-				delegate(Form preview)
-				{
-					PrintPreviewControl control = ((PrintPreviewDialog)preview).PrintPreviewControl;
-					Ui.WaitFor(delegate { return Ui.Get(control, "page_infos") != null; });
-					pages = Ui.Get<Array>(control, "page_infos").Length;
-					preview.Close();
-				});
+				PrintTests.Previewed);
 			Assert.Equal("( current criteria differs )", differs);
-			Assert.Equal(1, pages);
+			Assert.Equal(1, PrintTests.Pages);
 			Ui.Exit(form1);
 		}
 

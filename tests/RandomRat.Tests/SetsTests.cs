@@ -98,6 +98,8 @@ namespace RandomRat.Tests
 				Ui.Get<Button>(viewer, "butFirst").PerformClick();
 				Assert.Equal(((string[])sets[0])[0], view[0]["Type"]);
 
+				Ui.Answering(delegate { Ui.Get<MenuItem>(viewer, "menFile_PrintPreview").PerformClick(); }, PrintTests.Previewed);
+				Assert.Equal(1, PrintTests.Pages);
 				Ui.Get<MenuItem>(viewer, "menView_ItemNumbers").PerformClick();
 				Assert.Equal(2, Ui.Get<DataGrid>(viewer, "dataGrid1").TableStyles[0].GridColumnStyles.Count);
 				Ui.Get<MenuItem>(viewer, "menView_Summary").PerformClick();

@@ -53,7 +53,12 @@ namespace RandomRat.Tests
 			Assert.Equal("12", Criteria.Box(form1, "txtSlots").Text);
 			Assert.True(form1.CurCriteriaHasBeenSaved);
 			Ui.Exit(form1);
-			ApplicationSettings.StartupCriteria = StartupCriteriaType.Blank;
+
+			ApplicationSettings.SpecifiedCriteria = "Gone";
+			form1 = Ui.Restart();
+			Assert.Equal("RandomRat v0.8.0 - Untitled Criteria", form1.Text);
+			Assert.Equal(StartupCriteriaType.Blank, ApplicationSettings.StartupCriteria);
+			Ui.Exit(form1);
 		}
 
 		[Fact]
