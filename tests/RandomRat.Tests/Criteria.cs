@@ -57,6 +57,18 @@ namespace RandomRat.Tests
 		}
 
 		/// <summary>
+		/// Answers the criteria name dialog with a name.
+		/// </summary>
+		public static System.Action<Form> Naming(string name)
+		{
+			return delegate(Form dialog)
+			{
+				Ui.Get<TextBox>(dialog, "txtName").Text = name;
+				Ui.Click(dialog, "OK");
+			};
+		}
+
+		/// <summary>
 		/// The main window's sample list.
 		/// </summary>
 		public static string[] Sample(Form1 form1)

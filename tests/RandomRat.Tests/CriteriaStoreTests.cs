@@ -10,20 +10,6 @@ namespace RandomRat.Tests
 	/// </summary>
 	public class CriteriaStoreTests
 	{
-		static void menu(Form1 form1, string name, params Action<Form>[] answers)
-		{
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, name).PerformClick(); }, answers);
-		}
-
-		static Action<Form> naming(string name)
-		{
-			return delegate(Form dialog)
-			{
-				Ui.Get<TextBox>(dialog, "txtName").Text = name;
-				Ui.Click(dialog, "OK");
-			};
-		}
-
 		static DataManager store(Form1 form1)
 		{
 			return Ui.Get<DataManager>(form1, "dataManager");
@@ -34,7 +20,7 @@ namespace RandomRat.Tests
 			Form1 form1 = Ui.Start();
 			Criteria.Enter(form1, "12", "2", "", "A", "B");
 			Criteria.AddRules(form1, "3", "1");
-			menu(form1, "menFile_Criteria_SaveAs", naming(name));
+			Ui.Menu(form1, "menFile_Criteria_SaveAs", Criteria.Naming(name));
 			return form1;
 		}
 
@@ -45,7 +31,7 @@ namespace RandomRat.Tests
 			Assert.Equal("RandomRat v0.8.0 - Weekly", form1.Text);
 			Criteria.Box(form1, "txtSlots").Text = "24";
 			Assert.Equal("RandomRat v0.8.0 - Weekly*", form1.Text);
-			menu(form1, "menFile_Criteria_Save");
+			Ui.Menu(form1, "menFile_Criteria_Save");
 			Assert.Equal("RandomRat v0.8.0 - Weekly", form1.Text);
 			Ui.Exit(form1);
 			Assert.True(File.Exists("criteria.xml"));
@@ -64,11 +50,11 @@ namespace RandomRat.Tests
 		public void TheNameDialogRefusesABlankNameAndAsksBeforeReplacing()
 		{
 			Form1 form1 = saved("Weekly");
-			menu(form1, "menFile_Criteria_New");
+			Ui.Menu(form1, "menFile_Criteria_New");
 			Criteria.Enter(form1, "6", "", "", "X", "Y");
 			string blank = null;
 			string replace = null;
-			menu(form1, "menFile_Criteria_SaveAs",
+			Ui.Menu(form1, "menFile_Criteria_SaveAs",
 				delegate(Form dialog)
 				{
 					Ui.Get<TextBox>(dialog, "txtName").Text = "  ";
@@ -93,14 +79,14 @@ namespace RandomRat.Tests
 		public void LoadShowsTheStoredCriteriaAndLoadsTheChosenOne()
 		{
 			Form1 form1 = saved("Weekly");
-			menu(form1, "menFile_Criteria_New");
+			Ui.Menu(form1, "menFile_Criteria_New");
 			Criteria.Enter(form1, "9", "", "", "X", "Y", "Z");
-			menu(form1, "menFile_Criteria_SaveAs", naming("Daily"));
-			menu(form1, "menFile_Criteria_New");
+			Ui.Menu(form1, "menFile_Criteria_SaveAs", Criteria.Naming("Daily"));
+			Ui.Menu(form1, "menFile_Criteria_New");
 
 			string[] listed = null;
 			string summary = null;
-			menu(form1, "menFile_Criteria_Load",
+			Ui.Menu(form1, "menFile_Criteria_Load",
 				delegate(Form selector)
 				{
 					CriteriaSummaryControl list = Ui.Get<CriteriaSummaryControl>(selector, "criteriaSummaryControl1");
@@ -117,7 +103,7 @@ namespace RandomRat.Tests
 			Assert.Equal(2, Ui.Get<TypeControl>(form1, "typeControl1").TypeCount);
 
 			string refused = null;
-			menu(form1, "menFile_Criteria_Load",
+			Ui.Menu(form1, "menFile_Criteria_Load",
 				delegate(Form selector)
 				{
 					CriteriaSummaryControl list = Ui.Get<CriteriaSummaryControl>(selector, "criteriaSummaryControl1");
@@ -136,7 +122,7 @@ namespace RandomRat.Tests
 		{
 			Form1 form1 = saved("Weekly");
 			string title = null;
-			menu(form1, "menFile_Rename", delegate(Form dialog) { title = dialog.Text; naming("Monthly")(dialog); });
+			Ui.Menu(form1, "menFile_Rename", delegate(Form dialog) { title = dialog.Text; Criteria.Naming("Monthly")(dialog); });
 			Assert.Equal("Rename Criteria", title);
 			Assert.Equal("RandomRat v0.8.0 - Monthly", form1.Text);
 			Assert.False(store(form1).CriteriaExists("Weekly"));
@@ -144,7 +130,7 @@ namespace RandomRat.Tests
 			Assert.Equal(new string[] {"A", "B"}, state.Types);
 			Assert.Equal(new int[] {3, 1}, state.advancedPatternRules[0]);
 
-			menu(form1, "menFile_Rename", naming("Monthly"));
+			Ui.Menu(form1, "menFile_Rename", Criteria.Naming("Monthly"));
 			Assert.True(store(form1).CriteriaExists("Monthly"));
 			Ui.Exit(form1);
 		}
@@ -155,18 +141,18 @@ namespace RandomRat.Tests
 			Form1 form1 = Ui.Start();
 			Criteria.Enter(form1, "12", "", "", "A", "B");
 			string asked = null;
-			menu(form1, "menFile_Criteria_New", delegate(Form box) { asked = Ui.Message(box); box.DialogResult = DialogResult.Cancel; });
+			Ui.Menu(form1, "menFile_Criteria_New", delegate(Form box) { asked = Ui.Message(box); box.DialogResult = DialogResult.Cancel; });
 			Assert.Equal("Criteria 'Untitled Criteria' has changed.\n\nDo you want to save the changes?", asked);
 			Assert.Equal("12", Criteria.Box(form1, "txtSlots").Text);
 
-			menu(form1, "menFile_Criteria_New", Ui.Clicking("Yes"), naming("Kept"));
+			Ui.Menu(form1, "menFile_Criteria_New", Ui.Clicking("Yes"), Criteria.Naming("Kept"));
 			Assert.True(store(form1).CriteriaExists("Kept"));
 			Assert.Equal("RandomRat v0.8.0 - Untitled Criteria", form1.Text);
 			Assert.Equal("", Criteria.Box(form1, "txtSlots").Text);
 			Assert.Equal(0, Ui.Get<TypeControl>(form1, "typeControl1").TypeCount);
 
 			Criteria.Enter(form1, "5", "", "", "C", "D");
-			menu(form1, "menFile_Criteria_New", Ui.Clicking("No"));
+			Ui.Menu(form1, "menFile_Criteria_New", Ui.Clicking("No"));
 			Assert.Equal("", Criteria.Box(form1, "txtSlots").Text);
 			Assert.Equal(1, store(form1).CriteriaDataSet.Criteria.Count);
 			Ui.Exit(form1);
@@ -177,10 +163,10 @@ namespace RandomRat.Tests
 		{
 			Form1 form1 = saved("Weekly");
 			Criteria.Box(form1, "txtSlots").Text = "30";
-			menu(form1, "menFile_Exit", Ui.Clicking("Cancel"));
+			Ui.Menu(form1, "menFile_Exit", Ui.Clicking("Cancel"));
 			Assert.True(form1.Visible);
 			Assert.False(File.Exists("criteria.xml"));
-			menu(form1, "menFile_Exit", Ui.Clicking("Yes"));
+			Ui.Menu(form1, "menFile_Exit", Ui.Clicking("Yes"));
 			Assert.False(form1.Visible);
 			Assert.Contains("<Slots>30</Slots>", File.ReadAllText("criteria.xml"));
 			form1.Dispose();

@@ -37,7 +37,7 @@ namespace RandomRat.Tests
 			Ui.WaitFor(delegate { return Criteria.Sample(form1).Length == 30; });
 			Criteria.Box(form1, "txtSlots").Text = "31";
 			string differs = null;
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menFiel_PrintPreview").PerformClick(); },
+			Ui.Menu(form1, "menFiel_PrintPreview",
 				delegate(Form printSets)
 				{
 					Assert.Equal("Print Preview", printSets.Text);
@@ -60,7 +60,7 @@ namespace RandomRat.Tests
 			DateTime before = DateTime.Now.AddSeconds(-1);
 			Form1 form1 = Ui.Start();
 			Criteria.Enter(form1, "8", "1", "", "A", "B");
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menFile_Print").PerformClick(); },
+			Ui.Menu(form1, "menFile_Print",
 				delegate(Form printSets)
 				{
 					Ui.Get<TextBox>(printSets, "txtSets").Text = "12";

@@ -18,15 +18,15 @@ namespace RandomRat.Tests
 			Criteria.Enter(form1, "12", "2", "", "A", "B");
 			foreach (string name in names)
 			{
-				Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menFile_Criteria_SaveAs").PerformClick(); },
-					delegate(Form dialog) { Ui.Get<TextBox>(dialog, "txtName").Text = name; Ui.Click(dialog, "OK"); });
+				Ui.Menu(form1, "menFile_Criteria_SaveAs",
+					Criteria.Naming(name));
 			}
 			return form1;
 		}
 
 		static void quickStart(Form1 form1, params Action<Form>[] answers)
 		{
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menView_QuickStart").PerformClick(); }, answers);
+			Ui.Menu(form1, "menView_QuickStart", answers);
 		}
 
 		static void generated(Form quickStart)
@@ -146,7 +146,7 @@ namespace RandomRat.Tests
 					Ui.Get<MenuItem>(list, "miDelete").PerformClick();
 					Ui.Click(quickStart, "Close Quick Start");
 				},
-				delegate(Form dialog) { Ui.Get<TextBox>(dialog, "txtName").Text = "Monthly"; Ui.Click(dialog, "OK"); },
+				Criteria.Naming("Monthly"),
 				Ui.Clicking("Yes"));
 			Assert.False(store.CriteriaExists("Daily"));
 			Assert.False(store.CriteriaExists("Weekly"));

@@ -21,18 +21,13 @@ namespace RandomRat.Tests
 			};
 		}
 
-		static void menu(Form1 form1, string name, params Action<Form>[] answers)
-		{
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, name).PerformClick(); }, answers);
-		}
-
 		[Fact]
 		public void GenerateMakesTheCurrentSetsThatAreCopiedInColumns()
 		{
 			Form1 form1 = Ui.Start();
 			Criteria.Enter(form1, "10", "2", "", "A", "B");
 			string refused = null;
-			menu(form1, "menFile_Generate", delegate(Form dialog)
+			Ui.Menu(form1, "menFile_Generate", delegate(Form dialog)
 			{
 				Ui.Get<TextBox>(dialog, "txtSets").Text = "";
 				Ui.Click(dialog, "OK");
@@ -46,7 +41,7 @@ namespace RandomRat.Tests
 				Assert.False(Criteria.Repeats(set, 1, 2));
 			Assert.Equal("5", Ui.Get<CriteriaFormState>(form1, "curFormState").Sets);
 
-			menu(form1, "menFile_CurSets_CopyToClip");
+			Ui.Menu(form1, "menFile_CurSets_CopyToClip");
 			string[] lines = Clipboard.GetText().Split('\n');
 			Assert.Equal("n = 10   S-Tol = 2   ", lines[0]);
 			Assert.Equal(11, lines.Length);
@@ -59,7 +54,7 @@ namespace RandomRat.Tests
 		{
 			Form1 form1 = Ui.Start();
 			Criteria.Enter(form1, "999999", "", "", "A", "B", "C");
-			menu(form1, "menFile_Generate", delegate(Form dialog)
+			Ui.Menu(form1, "menFile_Generate", delegate(Form dialog)
 			{
 				generating("50")(dialog);
 				Ui.Click(dialog, "Cancel");
@@ -73,15 +68,15 @@ namespace RandomRat.Tests
 		{
 			Form1 form1 = Ui.Start();
 			Criteria.Enter(form1, "6", "", "", "Ant", "Bee");
-			menu(form1, "menFile_Generate", generating("3"));
+			Ui.Menu(form1, "menFile_Generate", generating("3"));
 			string path = Path.Combine(Environment.CurrentDirectory, "three.sets");
-			menu(form1, "menFile_CurSets_SaveAs", Ui.ChoosingFile(path));
+			Ui.Menu(form1, "menFile_CurSets_SaveAs", Ui.ChoosingFile(path));
 			Assert.True(File.Exists(path));
 			ArrayList sets = Ui.Get<ArrayList>(form1, "lastRndSetGenerated");
 
-			menu(form1, "menView_SetsViewer", delegate(Form viewer)
+			Ui.Menu(form1, "menView_SetsViewer", delegate(Form viewer)
 			{
-				Ui.Answering(delegate { Ui.Get<MenuItem>(viewer, "menFile_Open").PerformClick(); }, Ui.ChoosingFile(path));
+				Ui.Menu(viewer, "menFile_Open", Ui.ChoosingFile(path));
 				DataView view = Ui.Get<DataView>(viewer, "view");
 				Assert.Equal(3, Ui.Get<int>(viewer, "maxSetID"));
 				Assert.Equal("Number in set:\t6\n\nElement types:\tAnt\n\t\tBee\n", Ui.Get<RichTextBox>(viewer, "richTextBox1").Text);
@@ -98,7 +93,7 @@ namespace RandomRat.Tests
 				Ui.Get<Button>(viewer, "butFirst").PerformClick();
 				Assert.Equal(((string[])sets[0])[0], view[0]["Type"]);
 
-				Ui.Answering(delegate { Ui.Get<MenuItem>(viewer, "menFile_PrintPreview").PerformClick(); }, PrintTests.Previewed);
+				Ui.Menu(viewer, "menFile_PrintPreview", PrintTests.Previewed);
 				Assert.Equal(1, PrintTests.Pages);
 				Ui.Get<MenuItem>(viewer, "menView_ItemNumbers").PerformClick();
 				Assert.Equal(2, Ui.Get<DataGrid>(viewer, "dataGrid1").TableStyles[0].GridColumnStyles.Count);
@@ -118,11 +113,11 @@ namespace RandomRat.Tests
 			Ui.WaitFor(delegate { return Criteria.Sample(form1).Length == 4; });
 			string[] sample = Criteria.Sample(form1);
 
-			menu(form1, "menFile_CurSample_CopyToClip");
+			Ui.Menu(form1, "menFile_CurSample_CopyToClip");
 			Assert.Equal("n = 4   \n" + string.Join("\n", sample), Clipboard.GetText());
 
 			string path = Path.Combine(Environment.CurrentDirectory, "one.samp");
-			menu(form1, "menFile_CurSample_SaveAs", Ui.ChoosingFile(path));
+			Ui.Menu(form1, "menFile_CurSample_SaveAs", Ui.ChoosingFile(path));
 			RandomRat.Data.RndSetsDataSet file = new RandomRat.Data.RndSetsDataSet();
 			file.ReadXml(path);
 			Assert.Equal(1, file.Sets.Count);

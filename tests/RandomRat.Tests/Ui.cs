@@ -236,6 +236,14 @@ namespace RandomRat.Tests
 		}
 
 		/// <summary>
+		/// Clicks a menu item of a form, answering the dialogs it opens.
+		/// </summary>
+		public static void Menu(Form form, string name, params Action<Form>[] answers)
+		{
+			Ui.Answering(delegate { Ui.Get<MenuItem>(form, name).PerformClick(); }, answers);
+		}
+
+		/// <summary>
 		/// Pumps messages until the condition holds, for work done on a worker thread.
 		/// </summary>
 		public static void WaitFor(Func<bool> condition)

@@ -32,11 +32,11 @@ namespace RandomRat.Tests
 		{
 			Form1 form1 = Ui.Start();
 			Criteria.Enter(form1, "12", "", "", "A", "B");
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menFile_Criteria_SaveAs").PerformClick(); },
-				delegate(Form dialog) { Ui.Get<TextBox>(dialog, "txtName").Text = "Weekly"; Ui.Click(dialog, "OK"); });
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menFile_Criteria_New").PerformClick(); });
+			Ui.Menu(form1, "menFile_Criteria_SaveAs",
+				Criteria.Naming("Weekly"));
+			Ui.Menu(form1, "menFile_Criteria_New");
 			string selectorTitle = null;
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menView_Options").PerformClick(); },
+			Ui.Menu(form1, "menView_Options",
 				delegate(Form settings)
 				{
 					Ui.Get<RadioButton>(settings, "radSavedCriteria").Checked = true;
@@ -66,7 +66,7 @@ namespace RandomRat.Tests
 		{
 			Form1 form1 = Ui.Start();
 			bool named = false;
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menHelp_About").PerformClick(); },
+			Ui.Menu(form1, "menHelp_About",
 				delegate(Form about) { named = Ui.Find<Label>(about, "RandomRat v0.8.0") != null; Ui.Click(about, "OK"); });
 			Assert.True(named);
 			Ui.Exit(form1);

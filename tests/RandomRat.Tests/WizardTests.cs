@@ -15,7 +15,7 @@ namespace RandomRat.Tests
 			Form1 form1 = Ui.Start();
 			string noName = null;
 			string[] steps = new string[3];
-			Ui.Answering(delegate { Ui.Get<MenuItem>(form1, "menFile_SetCriteriaWizard").PerformClick(); },
+			Ui.Menu(form1, "menFile_SetCriteriaWizard",
 				delegate(Form wizard)
 				{
 					Label step = Ui.Get<Label>(wizard, "labelStep");
