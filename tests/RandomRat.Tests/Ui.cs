@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +22,28 @@ namespace RandomRat.Tests
 
 		// How many Answering calls are running; only the innermost one answers.
 		static int depth;
+
+		static Ui()
+		{
+			// The tests change the user's settings; they are put back when the tests end.
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(ApplicationSettings.baseKey);
+			Hashtable saved = new Hashtable();
+			foreach (string name in key.GetValueNames())
+				saved[name] = key.GetValue(name);
+			bool restored = false;
+			EventHandler restore = delegate
+			{
+				if (restored)
+					return;
+				restored = true;
+				Registry.CurrentUser.DeleteSubKey(ApplicationSettings.baseKey, false);
+				RegistryKey settings = Registry.CurrentUser.CreateSubKey(ApplicationSettings.baseKey);
+				foreach (DictionaryEntry value in saved)
+					settings.SetValue((string)value.Key, value.Value);
+			};
+			AppDomain.CurrentDomain.DomainUnload += restore;
+			AppDomain.CurrentDomain.ProcessExit += restore;
+		}
 
 		/// <summary>
 		/// Starts the main window with the blank criteria and no Quick Start, in a new working
