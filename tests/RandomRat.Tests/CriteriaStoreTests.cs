@@ -33,6 +33,8 @@ namespace RandomRat.Tests
 			Assert.Equal("RandomRat v0.8.0 - Weekly*", form1.Text);
 			Ui.Menu(form1, "menFile_Criteria_Save");
 			Assert.Equal("RandomRat v0.8.0 - Weekly", form1.Text);
+			Ui.Menu(form1, "menFile_Criteria_SaveAs", Criteria.Naming("Fortnightly"));
+			Assert.Equal("RandomRat v0.8.0 - Fortnightly", form1.Text);
 			Ui.Exit(form1);
 			Assert.True(File.Exists("criteria.xml"));
 
@@ -43,6 +45,7 @@ namespace RandomRat.Tests
 			Assert.Equal(new string[] {"A", "B"}, state.Types);
 			Assert.Equal(new int[] {3, 1}, state.advancedPatternRules[0]);
 			Assert.True(state.checkedPatternRules);
+			Assert.Equal("24", store(form1).GetCriteriaFormState("Fortnightly").Slots);
 			Ui.Exit(form1);
 		}
 
