@@ -98,11 +98,6 @@ namespace RandomRat.Tests
 			return (T)Ui.Get(target, name);
 		}
 
-		public static void Set(object target, string name, object value)
-		{
-			target.GetType().GetField(name, all).SetValue(target, value);
-		}
-
 		public static object Call(object target, string name, params object[] args)
 		{
 			for (Type type = target.GetType(); type != null; type = type.BaseType)
