@@ -56,7 +56,7 @@ namespace RandomRat.Tests
 		[Fact]
 		public void PrintingNewSetsLandsOnThePrinterAndKeepsThemAsTheCurrentSets()
 		{
-			string printed = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+			string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			DateTime before = DateTime.Now.AddSeconds(-1);
 			Form1 form1 = Ui.Start();
 			Criteria.Enter(form1, "8", "1", "", "A", "B");

@@ -25,24 +25,10 @@ namespace RandomRat.Tests
 
 		static Ui()
 		{
-			// The tests change the user's settings; they are put back when the tests end.
-			RegistryKey key = Registry.CurrentUser.CreateSubKey(ApplicationSettings.baseKey);
-			Hashtable saved = new Hashtable();
-			foreach (string name in key.GetValueNames())
-				saved[name] = key.GetValue(name);
-			bool restored = false;
-			EventHandler restore = delegate
-			{
-				if (restored)
-					return;
-				restored = true;
-				Registry.CurrentUser.DeleteSubKey(ApplicationSettings.baseKey, false);
-				RegistryKey settings = Registry.CurrentUser.CreateSubKey(ApplicationSettings.baseKey);
-				foreach (DictionaryEntry value in saved)
-					settings.SetValue((string)value.Key, value.Value);
-			};
-			AppDomain.CurrentDomain.DomainUnload += restore;
-			AppDomain.CurrentDomain.ProcessExit += restore;
+			// Mono keeps the registry in files under the user's home; the tests keep the
+			// program's settings in a registry folder of their own, so the user's are left alone.
+			Type keys = typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler");
+			keys.GetField("user_store", all).SetValue(null, Path.Combine(Path.GetTempPath(), "randomrat-registry-" + Guid.NewGuid().ToString("N")));
 		}
 
 		/// <summary>
