@@ -46,9 +46,9 @@ namespace RandomRat {
 			// SetArguments.forceEqualTypes from formState.checkedForceEqualTypes:
 			setArgs.forceEqualTypes = this.checkedForceEqualTypes;
 
-			// SetArguments.SuccessionTol from formState.SuccessionTol:
+			// SetArguments.SuccessionTol from formState.SuccessionTol, only while it is checked:
 			try {
-				setArgs.SuccessionTol = int.Parse(this.SuccessionTol);
+				setArgs.SuccessionTol = this.checkedSuccessionTol ? int.Parse(this.SuccessionTol) : -1;
 			}
 			catch {
 				setArgs.SuccessionTol = -1;
@@ -57,10 +57,12 @@ namespace RandomRat {
 			// SetArguments.Types from formState.Types:
 			setArgs.Types = this.Types;
 
-			// Every-other tolerance may or may not be there along with advanced patterns:
+			// Every-other tolerance may or may not be there along with advanced patterns; each is
+			// used only while its box is checked:
 			int everyOtherTol = -1;
+			ArrayList advancedRules = this.checkedPatternRules ? this.advancedPatternRules : new ArrayList();
 			try {
-				everyOtherTol = int.Parse(this.EveryOtherTol);
+				everyOtherTol = this.checkedEveryOtherTol ? int.Parse(this.EveryOtherTol) : -1;
 			}
 			catch {
 				// Leave everyOtherTol at -1.
@@ -68,21 +70,21 @@ namespace RandomRat {
 
 			// How many advanced pattern rules and everyOtherTol?
 			if (everyOtherTol != -1) {
-				// When an every-other tolerance parses, it goes first as the rule (2, tol) and the
-				// advanced rules follow. Example: tol 3 with rules (3,1),(4,2) gives
+				// When a checked every-other tolerance parses, it goes first as the rule (2, tol) and
+				// the checked advanced rules follow. Example: tol 3 with rules (3,1),(4,2) gives
 				// {2,3},{3,1},{4,2}.
-				setArgs.patternRules = new int[1 + this.advancedPatternRules.Count][];
+				setArgs.patternRules = new int[1 + advancedRules.Count][];
 				setArgs.patternRules[0] = new int[2] {2, everyOtherTol};
 			}
 			else {
-				setArgs.patternRules = new int[this.advancedPatternRules.Count][];
+				setArgs.patternRules = new int[advancedRules.Count][];
 			}
 
 			// SetArguments.patternRules from formState.advancedPatternRules (rest):
 			int patRulePointer = (everyOtherTol == -1 ? 0 : 1);
 			// Each advancedPatternRules entry must be an int[]; any other element type throws
 			// InvalidCastException here.
-			foreach (int[] patternRule in this.advancedPatternRules) {
+			foreach (int[] patternRule in advancedRules) {
 				setArgs.patternRules[patRulePointer++] = patternRule;
 			}
 

@@ -292,7 +292,8 @@ namespace RandomRat
 			if (actionItem.Source == QuickStartActionSource.Generate)
 			{
 				//load setargs
-				setArgs = dataManager.GetCriteriaFormState(actionItem.CriteriaID).ToSetArguments();
+				formState = dataManager.GetCriteriaFormState(actionItem.CriteriaID);
+				setArgs = formState.ToSetArguments();
 				// The saved criteria may have changed since the action was recorded, so it is
 				// validated again before generating.
 				if (!SetArguments.ValidateSetArgs(setArgs))

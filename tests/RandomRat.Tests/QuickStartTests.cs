@@ -82,6 +82,38 @@ namespace RandomRat.Tests
 		}
 
 		[Fact]
+		public void AReplayedSaveAsWritesTheReplayedCriteriaNotTheSelectedOne()
+		{
+			Form1 form1 = Ui.Start();
+			Criteria.Enter(form1, "6", "", "", "Bench", "Row", "Squat");
+			Ui.Menu(form1, "menFile_Criteria_SaveAs", Criteria.Naming("Gym Plan"));
+			Criteria.Box(form1, "txtSlots").Text = "4";
+			Ui.Menu(form1, "menFile_Criteria_SaveAs", Criteria.Naming("Arm Day"));
+			QuickStart recorder = new QuickStart(Ui.Get<DataManager>(form1, "dataManager"), form1);
+			recorder.addActionItem(new QuickStartActionItem(QuickStartActionSource.Generate, "Gym Plan", 5, QuickStartSetAction.SaveSetsAs));
+			recorder.Dispose();
+			string path = Path.Combine(Environment.CurrentDirectory, "gym.sets");
+			quickStart(form1,
+				delegate(Form quickStart)
+				{
+					CriteriaSummaryControl list = Ui.Get<CriteriaSummaryControl>(quickStart, "criteriaSummaryControl1");
+					Assert.Equal("Arm Day", ((DataRowView)list.listBox1.SelectedItem)["CriteriaID"]);
+					ListBox actions = Ui.Get<ListBox>(quickStart, "listRecentActions");
+					actions.SelectedIndex = 0;
+					Ui.Raise(actions, "DoubleClick", EventArgs.Empty);
+					Ui.WaitFor(delegate { return File.Exists(path); });
+					Ui.Click(quickStart, "Close Quick Start");
+				},
+				Ui.ChoosingFile(path));
+			RandomRat.Data.RndSetsDataSet file = new RandomRat.Data.RndSetsDataSet();
+			file.ReadXml(path);
+			Assert.Equal("Gym Plan", file.Tables["Criteria"].Rows[0]["CriteriaID"]);
+			Assert.Equal("6", file.Tables["Criteria"].Rows[0]["Slots"]);
+			Assert.Equal(30, file.SetItems.Count);
+			Ui.Exit(form1);
+		}
+
+		[Fact]
 		public void RecentActionsKeepTheSevenNewestWithoutRepeats()
 		{
 			Form1 form1 = withSaved("Weekly");

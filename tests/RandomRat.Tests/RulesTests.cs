@@ -17,6 +17,8 @@ namespace RandomRat.Tests
 			formState.Slots = "12";
 			formState.SuccessionTol = "";
 			formState.EveryOtherTol = "3";
+			formState.checkedEveryOtherTol = true;
+			formState.checkedPatternRules = true;
 			formState.Types = new string[] {"A", "B"};
 			formState.advancedPatternRules.Add(new int[] {3, 1});
 			formState.advancedPatternRules.Add(new int[] {4, 2});
@@ -34,6 +36,29 @@ namespace RandomRat.Tests
 			formState.Types = new string[] {"A"};
 			formState.checkedForceEqualTypes = false;
 			Assert.False(SetArguments.ValidateSetArgs(formState.ToSetArguments()));
+		}
+
+		[Fact]
+		public void GenerateLeavesOutAToleranceWhoseBoxIsUnticked()
+		{
+			Form1 form1 = Ui.Start();
+			Criteria.Enter(form1, "10", "1", "5", "Up", "Down");
+			Criteria.AddRules(form1, "3", "1");
+			foreach (string box in new string[] {"chkSuccessionTol", "chkEveryOtherTol", "chkAdvPatTol"})
+				Criteria.Check(form1, box).Checked = false;
+			Ui.Menu(form1, "menFile_Generate", SetsTests.generating("6"));
+			Assert.Equal("n = 10   ", Ui.Get<SetArguments>(form1, "setArgsForLastGeneratedSet").ToString());
+			bool repeated = false;
+			foreach (string[] set in Ui.Get<ArrayList>(form1, "lastRndSetGenerated"))
+				repeated |= Criteria.Repeats(set, 1, 1);
+			Assert.True(repeated);
+
+			Criteria.Check(form1, "chkSuccessionTol").Checked = true;
+			Ui.Menu(form1, "menFile_Generate", SetsTests.generating("6"));
+			Assert.Equal("n = 10   S-Tol = 1   ", Ui.Get<SetArguments>(form1, "setArgsForLastGeneratedSet").ToString());
+			foreach (string[] set in Ui.Get<ArrayList>(form1, "lastRndSetGenerated"))
+				Assert.False(Criteria.Repeats(set, 1, 1));
+			Ui.Exit(form1);
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace RandomRat.Tests
 	/// </summary>
 	public class SetsTests
 	{
-		static Action<Form> generating(string sets)
+		internal static Action<Form> generating(string sets)
 		{
 			return delegate(Form dialog)
 			{
