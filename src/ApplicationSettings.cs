@@ -15,6 +15,7 @@ namespace RandomRat {
 				// The value name "StartupCritiera" must stay spelled this way, or values already
 				// stored will no longer be read.
 				object val = key.GetValue("StartupCritiera");
+				key.Close();
 				if (val != null) {
 					return (StartupCriteriaType) val;
 				}
@@ -25,12 +26,14 @@ namespace RandomRat {
 			set {
 				RegistryKey key = getKet(true);
 				key.SetValue("StartupCritiera", (int) value);
+				key.Close();
 			}
 		}
 		public static string SpecifiedCriteria {
 			get {
 				RegistryKey key = getKet(false);
 				object val = key.GetValue("SpecifiedCriteria");
+				key.Close();
 				if (val != null) {
 					return (string) val;
 				}
@@ -41,12 +44,14 @@ namespace RandomRat {
 			set {
 				RegistryKey key = getKet(true);
 				key.SetValue("SpecifiedCriteria", value);
+				key.Close();
 			}
 		}
 		public static bool ShowQuickStart {
 			get {
 				RegistryKey key = getKet(false);
 				object val = key.GetValue("ShowQuickStart");
+				key.Close();
 				if (val == null) {
 					return true;
 				}
@@ -57,10 +62,12 @@ namespace RandomRat {
 			set {
 				RegistryKey key = getKet(true);
 				key.SetValue("ShowQuickStart", value? 1 : 0);
+				key.Close();
 			}
 		}
 		/// <summary>
-		/// Creates the key when it is absent, so the getters never receive a null key.
+		/// Creates the key when it is absent, so the getters never receive a null key. The caller
+		/// closes it.
 		/// </summary>
 		private static RegistryKey getKet(bool writable) {
 			RegistryKey key;

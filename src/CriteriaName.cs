@@ -57,8 +57,7 @@ namespace RandomRat
 
 		/// <summary>
 		/// A blank name keeps the dialog open, and so does No to replacing a stored criteria of
-		/// that name. Renaming to the same name changes nothing and closes as Cancel, since
-		/// DataManager.RenameCriteria would first remove the criteria of the new name.
+		/// that name. Renaming to the same name changes nothing and closes as Cancel.
 		/// </summary>
 		private void butOK_Click(object sender, System.EventArgs e)
 		{

@@ -60,13 +60,15 @@ namespace RandomRat {
 		}
 
 		/// <summary>
-		/// Any write error is ignored, so this call never throws and never reports failure.
+		/// A write error is shown to the user; this call never throws.
 		/// </summary>
 		public void WriteOutCriteriaData() {
 			try {
 				this.CriteriaDataSet.WriteXml("criteria.xml");
 			}
-			catch {}
+			catch (Exception e) {
+				MessageBox.Show("The criteria could not be saved to criteria.xml.\n\n" + e.Message);
+			}
 		}
 
 		/// <summary>
@@ -113,17 +115,17 @@ namespace RandomRat {
 		}
 
 		/// <summary>
-		/// Any criteria already named newCriteriaID is removed first, together with its child rows,
-		/// so that the rename cannot break uniqueness. This happens even when oldCriteriaID is not
-		/// found.
+		/// Any other criteria already named newCriteriaID is removed first, together with its child
+		/// rows, so that the rename cannot break uniqueness. This happens even when oldCriteriaID is
+		/// not found.
 		/// </summary>
 		public void RenameCriteria(string oldCriteriaID, string newCriteriaID) {
 			
 			DataTable critTable = this.CriteriaDataSet.Tables["Criteria"];
 			
-			//kill criteria in the list if it exists
+			//kill criteria in the list if it exists (unless it is the one being renamed)
 			for (int i=0; i<critTable.Rows.Count; i++) {
-				if (newCriteriaID.CompareTo(critTable.Rows[i]["CriteriaID"]) == 0) {
+				if (newCriteriaID.CompareTo(critTable.Rows[i]["CriteriaID"]) == 0 && newCriteriaID.CompareTo(oldCriteriaID) != 0) {
 					critTable.Rows.RemoveAt(i);
 					break;
 				}

@@ -36,6 +36,8 @@ namespace RandomRat
 		private string[] lastGenSampleList_rndSet ;
 		private DateTime lastGenSampleList_startTime ;
 		private CriteriaFormState curFormState ;
+		private CriteriaFormState lastSampleFormState ;
+		private CriteriaFormState formStateForLastGeneratedSample ;
 		private CriteriaFormState formStateForCleanCriteria ;
 		private bool _criteriaClean = true ;			
 		private bool criteriaHasBeenSaved ;
@@ -215,8 +217,8 @@ namespace RandomRat
 		{
 			bool canProceed = true ;
 
-			// Nothing is prompted when no criteria is active. Yes saves first and then proceeds.
-			// Cancel is the only answer that stops the caller.
+			// Nothing is prompted when no criteria is active. Yes saves first and then proceeds
+			// only if the save was made. Cancel stops the caller.
 			if ( _curCriteriaID != null )
 			{
 				updateCleanStatus() ;
@@ -234,6 +236,7 @@ namespace RandomRat
 					if ( w == DialogResult.Yes )
 					{
 						this.saveCriteria( false ) ;
+						canProceed = this.criteriaClean ;
 					}
 					else if ( w == DialogResult.Cancel )
 					{
@@ -326,7 +329,7 @@ namespace RandomRat
 				this.setCleanState(null) ;
 				this.criteriaHasBeenSaved = false ;
 			}
-
+			criteriaWiz.Dispose() ;
 
 		}
 
@@ -401,13 +404,15 @@ namespace RandomRat
 
 				if ( criteriaName.DialogResult == DialogResult.OK )
 				{
+					// The snapshot is taken before the ID changes, so the sets text is read under
+					// the name it is stored under.
+					CriteriaFormState formState = getFormState() ;
 					curCriteriaID = criteriaName.CriteriaID ;
-					// The ID is assigned before the snapshot is taken, so the saved state carries
-					// the new name.
-					dataManager.SaveCriteria( curCriteriaID, getFormState() ) ;
+					dataManager.SaveCriteria( curCriteriaID, formState ) ;
 					this.setCleanState() ;
 					criteriaHasBeenSaved = true ;
 				}
+				criteriaName.Dispose() ;
 			}
 			else // save the criteria
 			{
@@ -517,7 +522,7 @@ namespace RandomRat
 					thisSet[i] = (string)listBox1.Items[i] ;
 				}
 				sets.Add( thisSet ) ;
-				DataManager.SaveSetsToFile( sets, curFormState, SetsFileType.Sample ) ;
+				DataManager.SaveSetsToFile( sets, formStateForLastGeneratedSample, SetsFileType.Sample ) ;
 			}
 		}
 
@@ -769,6 +774,9 @@ namespace RandomRat
 			// The generator works on this instance from the worker thread. Reading the controls
 			// here, inside the Invoke, keeps that thread from touching the controls.
 			lastSetArgs = getUserInputtedArguments() ;		// refer to this instance is inside a worker thread
+			// The criteria is kept too, with a copy of its rule list, for saving the sample.
+			lastSampleFormState = getFormState() ;
+			lastSampleFormState.advancedPatternRules = new ArrayList( lastSampleFormState.advancedPatternRules ) ;
 		}
 
 		/// <summary>
@@ -799,9 +807,10 @@ namespace RandomRat
 			// show details info
 			this.txtTimeTaken.Text = ts.TotalSeconds.ToString() ;
 
-			// The loaded sample and its arguments are paired here so that copy, save and print
-			// later describe the list that is actually shown.
+			// The loaded sample, its arguments and its criteria are paired here so that copy, save
+			// and print later describe the list that is actually shown.
 			this.setArgsForLastGeneratedSample = this.lastSetArgs ;
+			this.formStateForLastGeneratedSample = this.lastSampleFormState ;
 		}
 
 		/// <summary>
@@ -1020,6 +1029,12 @@ namespace RandomRat
 		/// <param name="e"></param>
 		private void indexesExhaustedHandler( object sender, ProgressEventArgs e )
 		{
+			// raised on the worker thread, so the controls are reached on the UI thread
+			if (this.InvokeRequired)
+			{
+				this.Invoke( new ProgressHandler(this.indexesExhaustedHandler), new object[] {sender, e} ) ;
+				return ;
+			}
 			// The two counts shown here are labelled FE1 and FE2 in the details panel.
 			if ( e.CurProcess == Process.ViolationGroupingIndexesExhausted ) 	
 			{
@@ -1259,11 +1274,11 @@ namespace RandomRat
 				e.Cancel = true ;
 			}
 
-			if ( ( workerThread != null ) && ( workerThread.IsAlive ) )
+			if ( !e.Cancel && ( workerThread != null ) && ( workerThread.IsAlive ) )
 			{
                 workerThread.Abort( ) ;
 			}
-			if ( ( workerThread2 != null ) && ( workerThread2.IsAlive ) )
+			if ( !e.Cancel && ( workerThread2 != null ) && ( workerThread2.IsAlive ) )
 			{
                 workerThread2.Abort( ) ;
 			}
@@ -1272,10 +1287,11 @@ namespace RandomRat
 
 		public void WriteSetsAsText( SetArguments setArgs, ArrayList rndSets, string path )
 		{
+			StreamWriter writer = null ;
 			try
 			{
 				// Create an instance of StreamWriter 
-				StreamWriter writer = new StreamWriter( path, false ) ;
+				writer = new StreamWriter( path, false ) ;
 			
 				// Writes each set one item per line, with a blank line after each set. Any
 				// existing file at the path is overwritten.
@@ -1293,6 +1309,8 @@ namespace RandomRat
 			}
 			catch( Exception e)
 			{
+				if ( writer != null )
+					writer.Close() ;
 				throw(e) ;
 			}
 		}

@@ -222,9 +222,8 @@ namespace RandomRat {
 			}
 			else {
 				foreach (ListViewItem item in listView1.Items) {
-					// Uniqueness is compared as text, so "3" and "03" count as different
-					// groupings.
-					if (item.SubItems[0].Text == numGrouping.Text) {
+					// Uniqueness is compared by value, so "3" and "03" are the same grouping.
+					if (int.Parse(item.SubItems[0].Text) == int.Parse(numGrouping.Text)) {
 						success = false;
 						MessageBox.Show(this, "A grouping of " + numGrouping.Text + " already exists." +
 							"\nGroupings must be unique.");
@@ -266,7 +265,7 @@ namespace RandomRat {
 				else {
 					foreach (ListViewItem item in listView1.Items) {
 						if (item != listView1.SelectedItems[0]) {
-							if (item.SubItems[0].Text == editRule.Grouping) {
+							if (int.Parse(item.SubItems[0].Text) == int.Parse(editRule.Grouping)) {
 								success = false;
 								MessageBox.Show(this, "A grouping of " + editRule.Grouping + " already exists.\n" +
 									"Groupings must be unique.");

@@ -207,6 +207,7 @@ namespace RandomRat
 			// is running.
 			if(butOK.Text == "OK"
 				&& (workerThread == null || !workerThread.IsAlive)
+				&& (radioButton1.Checked || radioButton2.Checked || radioButton3.Checked)
 				&& inputIsValid() )
 			{
 				bool genSetsInThread = false;

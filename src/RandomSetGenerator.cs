@@ -491,7 +491,8 @@ namespace RandomRat
 							newUniqueIdx = uniqueTypesIdx[tmpUniqueIdx];
 
 							// if we've found a replacement that doesnt violate...
-							if (checkReplacement(rndSet, newUniqueIdx, rndSet[newIdx], newIdx, replacementType, false, setArgs))
+							// The partner's own type is what the swap writes at newIdx.
+							if (checkReplacement(rndSet, newUniqueIdx, rndSet[newIdx], newIdx, rndSet[newUniqueIdx], false, setArgs))
 							{
 								// we are finished
 								getReplacement = false;
@@ -840,7 +841,8 @@ namespace RandomRat
 								newUniqueIdx = uniqueTypesIdx[tmpUniqueIdx];
 
 								// if we've found a replacement that doesnt violate...
-								if (checkReplacement(rndSet, newUniqueIdx, rndSet[newIdx], newIdx, types[replacementType], false, setArgs))
+								// The partner's own type is what the swap writes at newIdx.
+								if (checkReplacement(rndSet, newUniqueIdx, rndSet[newIdx], newIdx, rndSet[newUniqueIdx], false, setArgs))
 								{
 									// we are finished
 									getReplacement = false;

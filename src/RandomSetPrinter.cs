@@ -59,12 +59,11 @@ namespace RandomRat
 				PD.Document = pd;
             
 				printDiologOpen = true;
-				// printDiologOpen stays true if the user cancels the dialog.
 				DialogResult result = PD.ShowDialog();
+				printDiologOpen = false;
 
 				if(result == DialogResult.OK)
 				{
-					printDiologOpen = false;
 					PD.Document.Print();
 				}
 				PD.Dispose();
@@ -211,7 +210,7 @@ namespace RandomRat
 				pageLines.Add("");
 			}
 			// Trailing blank lines are removed so an empty last group adds no page.
-			while(((string)pageLines[pageLines.Count-1]).Trim() == "")
+			while(pageLines.Count > 0 && ((string)pageLines[pageLines.Count-1]).Trim() == "")
 			{
 				pageLines.RemoveAt(pageLines.Count-1);
 			}
@@ -296,6 +295,8 @@ namespace RandomRat
 			{
 				ev.HasMorePages = false;
 			}
+			printFont.Dispose();
+			printFont1.Dispose();
 		}
 
 	}

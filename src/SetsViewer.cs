@@ -208,16 +208,16 @@ namespace RandomRat
 				int itemCount;
 				string[] slotArray; 
 				// Rows are written set by set, item by item, so SetItems comes out grouped in the
-				// order getSets expects.
+				// order getSets expects, with set and slot numbers 1-based as it reads them.
 				for (setCount = 0; setCount < rndSets.Count; setCount++)
 				{
 					// Add a new row to the collection.
-					setTable.Rows.Add(new object[] {formState.CriteriaID,setCount});
+					setTable.Rows.Add(new object[] {formState.CriteriaID,setCount+1});
 					slotArray = (string[])rndSets[setCount];
 					for (itemCount = 0; itemCount < slotArray.Length; itemCount++)
 					{
 						// Add a new row to the collection.
-						setItemsTable.Rows.Add(new object[] {setCount,itemCount,slotArray[itemCount]});
+						setItemsTable.Rows.Add(new object[] {setCount+1,itemCount+1,slotArray[itemCount]});
 					}
 				}
 

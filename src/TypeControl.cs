@@ -154,9 +154,9 @@ namespace RandomRat
 							MessageBox.Show(this, msgBox3 + msgBoxRE1);
 						}
 						else {
-							// Items are replaced in place, but the list is Sorted, so the renamed
-							// entry may no longer be in order until the list is rebuilt.
-							this.listTypes.Items[this.listTypes.SelectedIndex] = itemNew;
+							// The list is Sorted, so the renamed entry is added again at its place.
+							this.listTypes.Items.RemoveAt(this.listTypes.SelectedIndex);
+							this.listTypes.SelectedIndex = this.listTypes.Items.Add(itemNew);
 							// Process the possible 'change'.
 							this.OnChange();
 						}

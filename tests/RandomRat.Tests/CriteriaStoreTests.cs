@@ -135,6 +135,8 @@ namespace RandomRat.Tests
 
 			Ui.Menu(form1, "menFile_Rename", Criteria.Naming("Monthly"));
 			Assert.True(store(form1).CriteriaExists("Monthly"));
+			store(form1).RenameCriteria("Monthly", "Monthly");
+			Assert.Equal(new string[] {"A", "B"}, store(form1).GetCriteriaFormState("Monthly").Types);
 			Ui.Exit(form1);
 		}
 
@@ -146,6 +148,8 @@ namespace RandomRat.Tests
 			string asked = null;
 			Ui.Menu(form1, "menFile_Criteria_New", delegate(Form box) { asked = Ui.Message(box); box.DialogResult = DialogResult.Cancel; });
 			Assert.Equal("Criteria 'Untitled Criteria' has changed.\n\nDo you want to save the changes?", asked);
+			Assert.Equal("12", Criteria.Box(form1, "txtSlots").Text);
+			Ui.Menu(form1, "menFile_Criteria_New", Ui.Clicking("Yes"), Ui.Clicking("Cancel"));
 			Assert.Equal("12", Criteria.Box(form1, "txtSlots").Text);
 
 			Ui.Menu(form1, "menFile_Criteria_New", Ui.Clicking("Yes"), Criteria.Naming("Kept"));

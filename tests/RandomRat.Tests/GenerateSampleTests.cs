@@ -67,6 +67,26 @@ namespace RandomRat.Tests
 		}
 
 		[Fact]
+		public void TheGeneratorsCountsReachTheDetailsFromTheWorkerThread()
+		{
+			Form1 form1 = Ui.Start();
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				Criteria.Enter(form1, "3000", "2", "", "A", "B");
+				Ui.Get<Button>(form1, "butGenSample").PerformClick();
+				Ui.WaitFor(delegate { return !Ui.Get<Thread>(form1, "workerThread").IsAlive; });
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = false;
+			}
+			Assert.Equal(3000, Criteria.Sample(form1).Length);
+			Assert.NotEqual("", Ui.Get<TextBox>(form1, "textBox5").Text);
+			Ui.Exit(form1);
+		}
+
+		[Fact]
 		public void AbortStopsTheGeneration()
 		{
 			Form1 form1 = Ui.Start();

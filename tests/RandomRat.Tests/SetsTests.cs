@@ -116,6 +116,7 @@ namespace RandomRat.Tests
 			Ui.Menu(form1, "menFile_CurSample_CopyToClip");
 			Assert.Equal("n = 4   \n" + string.Join("\n", sample), Clipboard.GetText());
 
+			Criteria.Box(form1, "txtSlots").Text = "6";
 			string path = Path.Combine(Environment.CurrentDirectory, "one.samp");
 			Ui.Menu(form1, "menFile_CurSample_SaveAs", Ui.ChoosingFile(path));
 			RandomRat.Data.RndSetsDataSet file = new RandomRat.Data.RndSetsDataSet();
@@ -123,6 +124,7 @@ namespace RandomRat.Tests
 			Assert.Equal(1, file.Sets.Count);
 			Assert.Equal(4, file.SetItems.Count);
 			Assert.Equal(sample[3], file.SetItems.Rows[3]["Type"]);
+			Assert.Equal("4", file.Tables["Criteria"].Rows[0]["Slots"]);
 			Ui.Exit(form1);
 		}
 	}
