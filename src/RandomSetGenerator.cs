@@ -121,8 +121,7 @@ namespace RandomRat
 		public string[] GetValidList(SetArguments setArgs)
 		{
 			// generate initial raw list
-			string[] workingSet = null;
-			workingSet = getRawList(setArgs);
+			string[] workingSet = getRawList(setArgs);
 
 			// run initial clean up
 			int i = 0;
@@ -419,7 +418,7 @@ namespace RandomRat
 						// The current type is excluded first so the replacement always differs
 						// from it.
 						excludedTypeIdx.Add(getTypeIndx(types, rndSet[newIdx]));
-						replacementType = types[getRndIndx((object[])types, excludedTypeIdx)];
+						replacementType = types[getRndIndx(types, excludedTypeIdx)];
 
 						bool getValidReplacement = true;
 						while (getValidReplacement)
@@ -441,7 +440,7 @@ namespace RandomRat
 								// and refetch a new type (if we still have some left)
 								if (excludedTypeIdx.Count < types.Length)
 								{
-									replacementType = types[getRndIndx((object[])types, excludedTypeIdx)];
+									replacementType = types[getRndIndx(types, excludedTypeIdx)];
 								}
 								else
 								{
@@ -771,7 +770,7 @@ namespace RandomRat
 							badTypes.Clear();
 							// prime the typeIndex loop with a type that is the current type to ensure its changed
 							badTypes.Add(getTypeIndx(types, rndSet[newIdx]));
-							replacementType = getRndIndx((object[])types, badTypes);
+							replacementType = getRndIndx(types, badTypes);
 
 							bool getValidReplacement = true;
 							while (getValidReplacement)
@@ -792,7 +791,7 @@ namespace RandomRat
 									// and refetch a new type (if we still have some left)
 									if (badTypes.Count < types.Length)
 									{
-										replacementType = getRndIndx((object[])types, badTypes);
+										replacementType = getRndIndx(types, badTypes);
 									}
 									else
 									{
