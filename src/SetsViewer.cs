@@ -11,7 +11,7 @@ namespace RandomRat
 	public class SetsViewer : System.Windows.Forms.Form
 	{
 		private const int formWidthWithoutSum = 256;
-		private const int formSWidthWithSm = 548;
+		private const int formWidthWithSum = 548;
 
 		private RandomRat.Data.RndSetsDataSet rndSetsDataSet;
 		private System.Data.DataView view;
@@ -666,16 +666,15 @@ namespace RandomRat
 
 		private void menView_Summary_Click(object sender, System.EventArgs e)
 		{
-			// Checked means the summary is currently shown, so a click narrows the form to 256 to
-			// hide the summary, or widens it to 548 to show it again. These values match
-			// formWidthWithoutSum and formSWidthWithSm.
+			// Checked means the summary is currently shown, so a click narrows the form to hide
+			// the summary, or widens it to show it again.
 			if (menView_Summary.Checked)
 			{
-				this.Width = 256;
+				this.Width = formWidthWithoutSum;
 			}
 			else
 			{
-				this.Width = 548;
+				this.Width = formWidthWithSum;
 			}
 			menView_Summary.Checked = !menView_Summary.Checked;
 		}
