@@ -32,14 +32,12 @@ namespace RandomRat
         /// </summary>
         SetTypeIndexesExhausted,
         /// <summary>
-        /// Correction phases reported alongside the swapping phases above; the shown code does not
-        /// set them apart from SuccessionSwapping and PatternSwapping, so keep all four members
-        /// when matching on a phase.
+        /// Correcting a succession by replacing a type, when equal types are not forced; raised
+        /// through the SuccessionSwapping event
         /// </summary>
         SuccessionCorrection,
         /// <summary>
-        /// Pattern counterpart of SuccessionCorrection. Adding members after it keeps the existing
-        /// numeric values of every earlier member unchanged.
+        /// Correcting a pattern by replacing a type; raised through the PatternSwapping event
         /// </summary>
         PatternCorrection
     }

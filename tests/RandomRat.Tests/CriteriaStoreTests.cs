@@ -6,7 +6,7 @@ using Xunit;
 namespace RandomRat.Tests
 {
 	/// <summary>
-	/// Jobs 4, 6, 7, 8 and 18: new, save, load and rename criteria, and the store in criteria.xml.
+	/// New, save, load and rename criteria, and the store in criteria.xml.
 	/// </summary>
 	public class CriteriaStoreTests
 	{

@@ -6,7 +6,7 @@ using Xunit;
 namespace RandomRat.Tests
 {
 	/// <summary>
-	/// Job 2: the criteria is edited in the main window's options and element types.
+	/// The criteria is edited in the main window's options and element types.
 	/// </summary>
 	public class EditTests
 	{

@@ -6,7 +6,7 @@ using Xunit;
 namespace RandomRat.Tests
 {
 	/// <summary>
-	/// Job 3: Generate Sample.
+	/// Generate Sample.
 	/// </summary>
 	public class GenerateSampleTests
 	{

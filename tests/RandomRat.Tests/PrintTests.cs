@@ -7,7 +7,7 @@ using Xunit;
 namespace RandomRat.Tests
 {
 	/// <summary>
-	/// Job 12: File > Print and Print Preview, through PrintSets and RandomSetPrinter. Needs the
+	/// File > Print and Print Preview, through PrintSets and RandomSetPrinter. Needs the
 	/// printer stand-in, stubs/printer.
 	/// </summary>
 	public class PrintTests

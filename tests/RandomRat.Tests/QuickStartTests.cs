@@ -8,7 +8,7 @@ using Xunit;
 namespace RandomRat.Tests
 {
 	/// <summary>
-	/// Job 13: View > Quick Start.
+	/// View > Quick Start.
 	/// </summary>
 	public class QuickStartTests
 	{

@@ -8,7 +8,7 @@ using Xunit;
 namespace RandomRat.Tests
 {
 	/// <summary>
-	/// Jobs 9, 10, 11 and 14: File > Generate..., the current sets and sample, and the Sets Viewer.
+	/// File > Generate..., the current sets and sample, and the Sets Viewer.
 	/// </summary>
 	public class SetsTests
 	{

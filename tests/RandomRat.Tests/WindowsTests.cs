@@ -5,7 +5,7 @@ using Xunit;
 namespace RandomRat.Tests
 {
 	/// <summary>
-	/// Jobs 15, 16 and 17: View > Summary, View > Settings and Help > About.
+	/// View > Summary, View > Settings and Help > About.
 	/// </summary>
 	public class WindowsTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 namespace RandomRat.Tests
 {
 	/// <summary>
-	/// Job 5: File > New Criteria Wizard.
+	/// File > New Criteria Wizard.
 	/// </summary>
 	public class WizardTests
 	{
