@@ -11,7 +11,7 @@ namespace RandomRat {
 		public const string baseKey = @"Software\zalrezo\RandomRat";
 		public static StartupCriteriaType StartupCriteria {
 			get {
-				RegistryKey key = getKet(false);
+				RegistryKey key = getKey(false);
 				// The value name "StartupCritiera" must stay spelled this way, or values already
 				// stored will no longer be read.
 				object val = key.GetValue("StartupCritiera");
@@ -24,14 +24,14 @@ namespace RandomRat {
 				}
 			}
 			set {
-				RegistryKey key = getKet(true);
+				RegistryKey key = getKey(true);
 				key.SetValue("StartupCritiera", (int) value);
 				key.Close();
 			}
 		}
 		public static string SpecifiedCriteria {
 			get {
-				RegistryKey key = getKet(false);
+				RegistryKey key = getKey(false);
 				object val = key.GetValue("SpecifiedCriteria");
 				key.Close();
 				if (val != null) {
@@ -42,14 +42,14 @@ namespace RandomRat {
 				}
 			}
 			set {
-				RegistryKey key = getKet(true);
+				RegistryKey key = getKey(true);
 				key.SetValue("SpecifiedCriteria", value);
 				key.Close();
 			}
 		}
 		public static bool ShowQuickStart {
 			get {
-				RegistryKey key = getKet(false);
+				RegistryKey key = getKey(false);
 				object val = key.GetValue("ShowQuickStart");
 				key.Close();
 				if (val == null) {
@@ -60,7 +60,7 @@ namespace RandomRat {
 				return (((int) val) == 1);
 			}
 			set {
-				RegistryKey key = getKet(true);
+				RegistryKey key = getKey(true);
 				key.SetValue("ShowQuickStart", value? 1 : 0);
 				key.Close();
 			}
@@ -69,7 +69,7 @@ namespace RandomRat {
 		/// Creates the key when it is absent, so the getters never receive a null key. The caller
 		/// closes it.
 		/// </summary>
-		private static RegistryKey getKet(bool writable) {
+		private static RegistryKey getKey(bool writable) {
 			RegistryKey key;
 			key = Registry.CurrentUser.OpenSubKey(baseKey, writable);
 			if (key == null) {

@@ -160,24 +160,24 @@ namespace RandomRat {
 		/// Format a string summary of a CriteriaFormState.
 		/// </summary>
 		public static string GetSummary(
-			CriteriaFormState formSate, SummaryType summaryType, bool showCriteriaName){
+			CriteriaFormState formState, SummaryType summaryType, bool showCriteriaName){
 
 			StringBuilder sb = new StringBuilder();
 
 			if (showCriteriaName) {
 				sb.Append("Criteria name:\t'");
-				sb.Append(formSate.CriteriaID + "'");
+				sb.Append(formState.CriteriaID + "'");
 				sb.Append("\n");
 			}
 
 			// Slots in the sets:
-			if (formSate.Slots != "")
+			if (formState.Slots != "")
 			{
 				if (showCriteriaName)
 					sb.Append("\n");
 				sb.Append("Number in set:\t");
-				sb.Append(formSate.Slots);
-				if (formSate.checkedForceEqualTypes) {
+				sb.Append(formState.Slots);
+				if (formState.checkedForceEqualTypes) {
 					if (summaryType == SummaryType.AbbreviatedNames)
 						sb.Append("  (equal types)");
 					else if (summaryType == SummaryType.FullNames)
@@ -187,44 +187,44 @@ namespace RandomRat {
 			}
 
 			// Element types:
-			if (formSate.Types.Length > 0) {
+			if (formState.Types.Length > 0) {
 				sb.Append("\n");
 				sb.Append("Element types:\t");
-				sb.Append(formSate.Types[0]);
-				for (int j = 1; j < formSate.Types.Length; j++)
-					sb.Append("\n\t\t" + formSate.Types[j]);
+				sb.Append(formState.Types[0]);
+				for (int j = 1; j < formState.Types.Length; j++)
+					sb.Append("\n\t\t" + formState.Types[j]);
 				sb.Append("\n");
 			}
 
 			// Succession tolerance:
-			if (formSate.checkedSuccessionTol && formSate.SuccessionTol != "")
+			if (formState.checkedSuccessionTol && formState.SuccessionTol != "")
 			{
 				sb.Append("\n");
 				if (summaryType == SummaryType.AbbreviatedNames)
 					sb.Append("Succession tol:\t");
 				else if (summaryType == SummaryType.FullNames)
 					sb.Append("Succession tolerance:\t");
-				sb.Append(formSate.SuccessionTol);
+				sb.Append(formState.SuccessionTol);
 				// The trailing newline is skipped when every-other is checked because that section
 				// opens with its own newline.
-				if (!formSate.checkedEveryOtherTol)
+				if (!formState.checkedEveryOtherTol)
 					sb.Append("\n");
 			}
 
 			// Every-other tolerance:
-			if (formSate.checkedEveryOtherTol && formSate.EveryOtherTol != "")
+			if (formState.checkedEveryOtherTol && formState.EveryOtherTol != "")
 			{
 				sb.Append("\n");
 				if (summaryType == SummaryType.AbbreviatedNames)
 					sb.Append("Every-other tol:\t");
 				else if (summaryType == SummaryType.FullNames)
 					sb.Append("Every-other tolerance:\t");
-				sb.Append(formSate.EveryOtherTol);
+				sb.Append(formState.EveryOtherTol);
 				sb.Append("\n");
 			}
 
 			// Advanced Pattern Rules:
-			if (formSate.checkedPatternRules && formSate.advancedPatternRules.Count > 0){
+			if (formState.checkedPatternRules && formState.advancedPatternRules.Count > 0){
 				if (summaryType == SummaryType.AbbreviatedNames)
 					sb.Append("\nAdv pattern tol:\t");
 				else if (summaryType == SummaryType.FullNames)
@@ -233,23 +233,23 @@ namespace RandomRat {
 				// The first rule shares the heading line; later rules are indented with tabs to
 				// line up under it in each summary style.
 				sb.Append(
-					((int[])formSate.advancedPatternRules[0])[0].ToString() +
+					((int[])formState.advancedPatternRules[0])[0].ToString() +
 					", " +
-					((int[])formSate.advancedPatternRules[0])[1].ToString()
+					((int[])formState.advancedPatternRules[0])[1].ToString()
 					);
 				
-				for (int j = 1; j < formSate.advancedPatternRules.Count; j++) {
+				for (int j = 1; j < formState.advancedPatternRules.Count; j++) {
 					if (summaryType == SummaryType.AbbreviatedNames)
 						sb.Append("\n\t\t" + 
-							((int[])formSate.advancedPatternRules[j])[0].ToString() +
+							((int[])formState.advancedPatternRules[j])[0].ToString() +
 							", " +
-							((int[])formSate.advancedPatternRules[j])[1].ToString()
+							((int[])formState.advancedPatternRules[j])[1].ToString()
 							);
 					else if (summaryType == SummaryType.FullNames)
 						sb.Append("\n\t\t\t\t" + 
-							((int[])formSate.advancedPatternRules[j])[0].ToString() +
+							((int[])formState.advancedPatternRules[j])[0].ToString() +
 							", " +
-							((int[])formSate.advancedPatternRules[j])[1].ToString()
+							((int[])formState.advancedPatternRules[j])[1].ToString()
 							);
 				}
 			}

@@ -80,7 +80,7 @@ namespace RandomRat
 		private System.Windows.Forms.TextBox textBox6;
 		private System.Windows.Forms.RichTextBox richTextStats;
 		private System.Windows.Forms.MenuItem menView_Details;
-		private System.Windows.Forms.MenuItem menFiel_PrintPreview;
+		private System.Windows.Forms.MenuItem menFile_PrintPreview;
 		private System.Windows.Forms.MenuItem menuItem1;
 		private System.Windows.Forms.MenuItem menuItem4;
 		private System.Windows.Forms.MenuItem menuItem18;
@@ -423,8 +423,7 @@ namespace RandomRat
 			}
 		}
 
-		private void renameCriteria
-()
+		private void renameCriteria()
 		{
 			CriteriaName criteriaName = new CriteriaName( dataManager.CriteriaDataSet, curCriteriaID, CriteriaNameDialogType.Rename ) ;
 					
@@ -552,7 +551,7 @@ namespace RandomRat
 				
 				// display it
 				this.listBox1.Items.Clear() ;
-				DataTable setItems = _rndSetsDataSet.Tables["SetItems"] ; ;
+				DataTable setItems = _rndSetsDataSet.Tables["SetItems"] ;
 				foreach(DataRow sltm in setItems.Rows) 
 				{
 					this.listBox1.Items.Add( sltm["Type"] ) ;
@@ -1173,7 +1172,7 @@ namespace RandomRat
 			this.Close() ;
 		}
 
-		private void menFiel_PrintPreview_Click(object sender, System.EventArgs e)
+		private void menFile_PrintPreview_Click(object sender, System.EventArgs e)
 		{
 			this.showPrintDiolog( true ) ;
 		}
@@ -1362,7 +1361,7 @@ namespace RandomRat
 			this.menFile_CurSample_SaveAs = new System.Windows.Forms.MenuItem();
 			this.menFile_CurSample_CopyToClip = new System.Windows.Forms.MenuItem();
 			this.menuItem18 = new System.Windows.Forms.MenuItem();
-			this.menFiel_PrintPreview = new System.Windows.Forms.MenuItem();
+			this.menFile_PrintPreview = new System.Windows.Forms.MenuItem();
 			this.menFile_Print = new System.Windows.Forms.MenuItem();
 			this.menuItem1 = new System.Windows.Forms.MenuItem();
 			this.menFile_Exit = new System.Windows.Forms.MenuItem();
@@ -1450,7 +1449,7 @@ namespace RandomRat
 																					this.menFile_CurSets,
 																					this.menFile_CurSample,
 																					this.menuItem18,
-																					this.menFiel_PrintPreview,
+																					this.menFile_PrintPreview,
 																					this.menFile_Print,
 																					this.menuItem1,
 																					this.menFile_Exit});
@@ -1572,11 +1571,11 @@ namespace RandomRat
 			this.menuItem18.Index = 6;
 			this.menuItem18.Text = "-";
 			// 
-			// menFiel_PrintPreview
+			// menFile_PrintPreview
 			// 
-			this.menFiel_PrintPreview.Index = 7;
-			this.menFiel_PrintPreview.Text = "Print Pre&view";
-			this.menFiel_PrintPreview.Click += new System.EventHandler(this.menFiel_PrintPreview_Click);
+			this.menFile_PrintPreview.Index = 7;
+			this.menFile_PrintPreview.Text = "Print Pre&view";
+			this.menFile_PrintPreview.Click += new System.EventHandler(this.menFile_PrintPreview_Click);
 			// 
 			// menFile_Print
 			// 

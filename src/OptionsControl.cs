@@ -11,11 +11,11 @@ namespace RandomRat
 	/// </summary>
 	public class OptionsControl : System.Windows.Forms.UserControl
 	{
-		private const string error1 = "Please provide a value";
-		private const string error2 = "The 'number in set' must be a multiple of the number of types";
-		private const string error3 = "Succession tolerance must be grater than zero.";
-		private const string error4 = "Every-other tolerance must be grater than zero.";
-		private const string error5 = "The 'number in set' must be grater than zero.";
+		private const string errorNoValue = "Please provide a value";
+		private const string errorNotMultipleOfTypes = "The 'number in set' must be a multiple of the number of types";
+		private const string errorSuccessionTolZero = "Succession tolerance must be grater than zero.";
+		private const string errorEveryOtherTolZero = "Every-other tolerance must be grater than zero.";
+		private const string errorSlotsZero = "The 'number in set' must be grater than zero.";
 
 
 		public event ChangeEventHandler Change; 
@@ -258,7 +258,7 @@ namespace RandomRat
 				isValid = false;
 				if(showError)
 				{
-					this.errorProvider1.SetError(this.txtSlots, error1);
+					this.errorProvider1.SetError(this.txtSlots, errorNoValue);
 				}
 			}
 			//make sure its not zero
@@ -268,7 +268,7 @@ namespace RandomRat
 				isValid = false;
 				if(showError)
 				{
-					this.errorProvider1.SetError(this.txtSlots, error5);
+					this.errorProvider1.SetError(this.txtSlots, errorSlotsZero);
 				}
 			}
 			//if forcing equal types, must be a multiple of the number of types
@@ -281,7 +281,7 @@ namespace RandomRat
 				isValid = false;
 				if(showError)
 				{
-					this.errorProvider1.SetError(this.txtSlots, error2);
+					this.errorProvider1.SetError(this.txtSlots, errorNotMultipleOfTypes);
 				}
 			}
 
@@ -297,7 +297,7 @@ namespace RandomRat
 				isValid = false;
 				if(showError)
 				{
-					this.errorProvider1.SetError(this.txtSuccessionToler, error3);
+					this.errorProvider1.SetError(this.txtSuccessionToler, errorSuccessionTolZero);
 				}
 			}
 
@@ -312,7 +312,7 @@ namespace RandomRat
 				isValid = false;
 				if(showError)
 				{
-					this.errorProvider1.SetError(this.txtEveryOtherTol, error4);
+					this.errorProvider1.SetError(this.txtEveryOtherTol, errorEveryOtherTolZero);
 				}
 			}
 

@@ -257,10 +257,10 @@ namespace RandomRat
 				return;
 			}
 
-			int tmp;
+			int setsToGenerate;
 			// TryParse fails on non-digits and on values beyond int range; zero and negative
 			// values are also rejected.
-			if (!int.TryParse(txtSets.Text, out tmp) || tmp < 1)
+			if (!int.TryParse(txtSets.Text, out setsToGenerate) || setsToGenerate < 1)
 			{
 				MessageBox.Show(this, "'Sets to generate' must be greater than 0.");
 				txtSets.Focus();

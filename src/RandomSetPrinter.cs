@@ -280,10 +280,10 @@ namespace RandomRat
 			}
 
 			//Print footer
-			Font printFont1	= new Font("Courier New", 9);
+			Font footerFont	= new Font("Courier New", 9);
 			// The footer sits two lines below the 55-line body, measured in the body font.
 			yPosition = topMargin + (linesPerPage+2) * printFont.GetHeight(ev.Graphics);
-			ev.Graphics.DrawString(DateTime.Now.ToString() + "   " + setArgs.ToString(), printFont1, Brushes.Black, leftMargin, yPosition, new StringFormat());
+			ev.Graphics.DrawString(DateTime.Now.ToString() + "   " + setArgs.ToString(), footerFont, Brushes.Black, leftMargin, yPosition, new StringFormat());
 
 			// A null line means all lines were drawn.
 			if(line != null)
@@ -296,7 +296,7 @@ namespace RandomRat
 				ev.HasMorePages = false;
 			}
 			printFont.Dispose();
-			printFont1.Dispose();
+			footerFont.Dispose();
 		}
 
 	}

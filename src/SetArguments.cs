@@ -137,7 +137,7 @@ namespace RandomRat
 		/// Build a SetArguments instance from the Criteria, Types and Patterns
 		/// rows of the given criteria ID.
 		/// </summary>
-		public static SetArguments getSetArgs2(CriteriaDataSet criteriaDataSet, string criteriaID) {
+		public static SetArguments getSetArgs(CriteriaDataSet criteriaDataSet, string criteriaID) {
 
 			// Quote the criteria ID for the row filters:
 			string quotedID = (criteriaID == null ? "" : criteriaID.Replace("'", "''"));

@@ -9,12 +9,12 @@ namespace RandomRat
 	public class TypeControl : System.Windows.Forms.UserControl
 	{
 		// Error messages for the message boxes:
-		private string error1 = "Two or more types are required.";
-		private string msgBox1a = "The list already contains '";
-		private string msgBox1b = "'";
-		private string msgBox2 = "A type must be provided.";
-		private string msgBox3 = "The list already contains this type.";
-		private string msgBoxRE1 = "\nNo changes were made.";
+		private string errorTooFewTypes = "Two or more types are required.";
+		private string msgDuplicateTypeStart = "The list already contains '";
+		private string msgDuplicateTypeEnd = "'";
+		private string msgNoType = "A type must be provided.";
+		private string msgDuplicateType = "The list already contains this type.";
+		private string msgNoChanges = "\nNo changes were made.";
 
 		protected System.Windows.Forms.GroupBox groupBox2;
 		protected System.Windows.Forms.ListBox listTypes;
@@ -79,7 +79,7 @@ namespace RandomRat
 					this.txtType.Text = "";
 				}
 				else {
-					MessageBox.Show(this, msgBox1a + text + msgBox1b);
+					MessageBox.Show(this, msgDuplicateTypeStart + text + msgDuplicateTypeEnd);
 					this.txtType.SelectAll();
 				}
 			}
@@ -148,10 +148,10 @@ namespace RandomRat
 					// Only if the user changed the name:
 					if (itemOld.CompareTo(itemNew) != 0) {
 						if (itemNew == "") {
-							MessageBox.Show(this, msgBox2 + msgBoxRE1);
+							MessageBox.Show(this, msgNoType + msgNoChanges);
 						}
 						else if (this.listTypes.Items.Contains(itemNew)) {
-							MessageBox.Show(this, msgBox3 + msgBoxRE1);
+							MessageBox.Show(this, msgDuplicateType + msgNoChanges);
 						}
 						else {
 							// The list is Sorted, so the renamed entry is added again at its place.
@@ -239,7 +239,7 @@ namespace RandomRat
 
 			if (showError) {
 				if (!noProblems) {
-					this.errorProvider1.SetError(this.labelError, error1);
+					this.errorProvider1.SetError(this.labelError, errorTooFewTypes);
 				}
 				else {
 					this.errorProvider1.SetError(this.labelError, "");

@@ -37,7 +37,7 @@ namespace RandomRat.Tests
 			Ui.WaitFor(delegate { return Criteria.Sample(form1).Length == 30; });
 			Criteria.Box(form1, "txtSlots").Text = "31";
 			string differs = null;
-			Ui.Menu(form1, "menFiel_PrintPreview",
+			Ui.Menu(form1, "menFile_PrintPreview",
 				delegate(Form printSets)
 				{
 					Assert.Equal("Print Preview", printSets.Text);
